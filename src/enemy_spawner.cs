@@ -1,0 +1,4 @@
+public class enemy_spawner
+{
+    public static int max_rockets;
+}
