@@ -250,6 +250,7 @@ public class InGameGUI : MonoBehaviour {
     public void rate_us_pressed()
     {
         Application.OpenURL(links.rate_us_link);
+        PlayerPrefs.SetInt("rate_us_pressed", 1);
         Camera.main.SendMessage("play_click_sound");
     }
 
@@ -625,7 +626,7 @@ public class InGameGUI : MonoBehaviour {
         if 
 		(game_status)
         {
-            int levels_unlocked = PlayerPrefs.GetInt("levels_unlocked");
+            int levels_unlocked = PlayerPrefs.GetInt("levels_unlocked", 1);
             // Only the first clear of the furthest unlocked level doubles the coins and unlocks
             // the next level. Replaying an older level pays the base amount and unlocks nothing.
             if (level_no >= levels_unlocked)
@@ -666,12 +667,10 @@ public class InGameGUI : MonoBehaviour {
         {
             // On failure the game is frozen before the fail panel and ad are shown.
             Time.timeScale = 0.0f;
-            show_ads();
             pause_panel.SetActive (false);
             level_fail_panel.SetActive (true);
                 
         }
-        // This runs on both outcomes, so the fail path requests an ad twice.
         show_ads();
     }
     player_damage_controller player_damage_script;
@@ -789,7 +788,7 @@ public class InGameGUI : MonoBehaviour {
     public GameObject[] locked_levels;
     void OnEnable()
     {
-        levels_unlocked = PlayerPrefs.GetInt("levels_unlocked");
+        levels_unlocked = PlayerPrefs.GetInt("levels_unlocked", 1);
         mission_selected = main_menu_1.mission_no;
         int levels_unlock_in_current_mission=0;
         // The mission index is levels_unlocked divided by levels_in_mission, and the remainder is
