@@ -368,7 +368,15 @@ public class InGameGUI : MonoBehaviour {
             is_game_ended = true;
             game_status = status;
             calculate_scores();
-            Invoke("make_game_end_mode",1.0f);
+            // Invoke runs on game time, which a frozen game (the fail path) never advances.
+            if (Time.timeScale > 0f)
+            {
+                Invoke("make_game_end_mode",1.0f);
+            }
+            else
+            {
+                make_game_end_mode();
+            }
             if (adv_obj != null)
             {
                 adv_obj.SetActive(true);
@@ -816,12 +824,12 @@ public class InGameGUI : MonoBehaviour {
             if (i <= levels_unlock_in_current_mission)
             {
                unlocked_levels[i].SetActive(true);
-               // The level equal to levels_unlocked gets the scroll focus and the "unlocked"
-               // animation.
-               if(levels_unlocked == i)
+               // The level numbered levels_unlocked, counted inside this mission, gets the scroll
+               // focus and the "unlocked" animation.
+               if(levels_unlocked - mission_selected * mission_sel_locking.levels_in_mission == i)
                {
                     desired_scroll_rect.SendMessage("unlocked_level_is", unlocked_levels[i]);
-                    unlocked_levels[levels_unlocked].GetComponent<Animator>().SetBool("unlocked", true);
+                    unlocked_levels[i].GetComponent<Animator>().SetBool("unlocked", true);
                }
             }
             else

@@ -200,7 +200,7 @@ public class jobs
         string shown = press(gui, "game_is_ended", false);
         Assert.True(gui.level_fail_panel.activeInHierarchy);
         Assert.False(gui.level_success_panel.activeInHierarchy || gui.cross_hair.activeInHierarchy || gui.objs_to_disable[0].activeInHierarchy);
-        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal((0f, 2), (Time.timeScale, gui.Mode));
         Assert.Equal(1, InGameGUI.ads_counter);
         Assert.Single(shown.Split('\n'), line => line.Contains("start_ad"));
         Assert.Equal(0, PlayerPrefs.GetInt("total_coins"));
@@ -350,12 +350,15 @@ public class jobs
         Assert.Equal(open, string.Concat(list.locked_levels.Skip(1).Select(level => level.activeInHierarchy ? '0' : '1')));
     }
 
-    [Fact]
-    public void in_the_first_mission_the_furthest_open_level_gets_the_focus_and_its_animation()
+    [Theory]
+    [InlineData(0, 3, 3)]
+    [InlineData(1, 7, 2)]
+    public void the_furthest_open_level_of_the_mission_gets_the_focus_and_its_animation(int mission, int unlocked, int focus)
     {
-        PlayerPrefs.SetInt("levels_unlocked", 3);
+        PlayerPrefs.SetInt("levels_unlocked", unlocked);
+        main_menu_1.mission_no = mission;
         level_selection_locking list = scene.main_menu().GetComponent<level_selection_locking>();
-        Assert.Equal(new[] { false, false, true }, list.unlocked_levels.Skip(1).Take(3).Select(level => level.GetComponent<Animator>().GetBool("unlocked")));
-        Assert.Equal(-900f, list.desired_scroll_rect.GetComponent<scroll_to_level>().content.transform.localPosition.x);
+        Assert.Equal(Enumerable.Range(1, 5).Select(i => i == focus), list.unlocked_levels.Skip(1).Select(level => level.GetComponent<Animator>().GetBool("unlocked")));
+        Assert.Equal(-300f * focus, list.desired_scroll_rect.GetComponent<scroll_to_level>().content.transform.localPosition.x);
     }
 }
