@@ -23,7 +23,7 @@ public class InGameGUI : MonoBehaviour {
     {
         Mode = 0;
         player_health = 100;
-        health_img.fillAmount = (float)(player_health / 100);
+        health_img.fillAmount = player_health / 100;
 
         if (GameObject.FindGameObjectWithTag("Player") != null)
         {
@@ -60,8 +60,7 @@ public class InGameGUI : MonoBehaviour {
         player_damage_script = GameObject.FindGameObjectWithTag("Player").GetComponent<player_damage_controller>();
 
         update_soldier_killed();
-        int a =  0;
-        health_changes(a);
+        health_changes(0);
         if (GameObject.FindGameObjectWithTag("Player") != null)
         {
             player = GameObject.FindGameObjectWithTag("Player");
@@ -693,8 +692,7 @@ public class InGameGUI : MonoBehaviour {
         // Damage is subtracted from the full health, not from the current value. Any excess over
         // 100 is split off into shield_value below.
         player_health = (int)player_damage_script.total_health - overall_damage;
-        float temp_fillAmount = Mathf.Clamp01(player_health / player_damage_script.total_health);
-        health_img.fillAmount = temp_fillAmount;
+        health_img.fillAmount = Mathf.Clamp01(player_health / player_damage_script.total_health);
         shield_value = 0;
         // Health above 100 is shown as 100 and the remainder is kept as the shield value. Values
         // below zero display as 0.
@@ -931,8 +929,7 @@ public class InGameGUI : MonoBehaviour {
             // The bullet starts at the left edge (-width/2) and moves right in step with the raw
             // progress. At 0.9 it sits at 0.4 of the width.
             bullet.transform.localPosition = new Vector3((Screen.width) * ao.progress - Screen.width / 2, 0, 0);
-            float progress_float = progress * 100;
-            int percentage = (int)progress_float;
+            int percentage = (int)(progress * 100);
 
             // Progress holds at exactly 0.9 once loading has finished but activation is still
             // withheld. This branch is the only place activation is allowed.
