@@ -392,7 +392,7 @@ public class InGameGUI : MonoBehaviour {
     }
 	bool game_status;
 	int soldier_killed;
-	int infantry_units_killed;
+	int humvee_destroyed;
 	int heli_destroyed;
 	int total_coins;
 	
@@ -527,8 +527,8 @@ public class InGameGUI : MonoBehaviour {
     {
         // Records that the share prompt was used, under the key "share_us_propmt".
         PlayerPrefs.SetInt("share_us_propmt", 1);
-        Share temp = (Share)FindObjectOfType(typeof(Share));
-        temp.share_game();
+        Share share = (Share)FindObjectOfType(typeof(Share));
+        share.share_game();
         share_add_coins();
         share_us_panel.SetActive(false);
         share_added_coins.SetActive(true);
@@ -536,8 +536,8 @@ public class InGameGUI : MonoBehaviour {
 
     public void simple_share()
     {
-        Share temp = (Share)FindObjectOfType(typeof(Share));
-        temp.share_game();
+        Share share = (Share)FindObjectOfType(typeof(Share));
+        share.share_game();
     }
 
     public void share_close_btn()
@@ -599,7 +599,7 @@ public class InGameGUI : MonoBehaviour {
         {
         }
     }
-	//-------permit ro fire-----------------------------
+	//-------permit to fire-----------------------------
 	public IEnumerator permit_to_fire()
 	{
        // WaitForSeconds uses scaled time, so the 0.3 s delay does not elapse while timeScale is 0.
@@ -622,13 +622,13 @@ public class InGameGUI : MonoBehaviour {
             GameObject.FindGameObjectWithTag("Player").SendMessage("CrossHairOff");
             disable_para_objs();
             soldier_killed = GameManager.soldier_killed;
-            infantry_units_killed = GameManager.humvee_destroyed;
+            humvee_destroyed = GameManager.humvee_destroyed;
             heli_destroyed = GameManager.heli_destroyed;
 		int rand_multi = UnityEngine.Random.Range(3, 6);
         game_end_enimies_killed_count.text = soldier_killed.ToString();
         // Random.Range with ints excludes the upper bound, so each soldier is worth 3 to 5 coins.
         // For example, 10 soldiers at 4, 2 humvees and 1 heli give 40 + 10 + 10 = 60 coins.
-        total_coins = soldier_killed * rand_multi + infantry_units_killed * 5 + heli_destroyed * 10;
+        total_coins = soldier_killed * rand_multi + humvee_destroyed * 5 + heli_destroyed * 10;
         
         if 
 		(game_status)
@@ -899,7 +899,7 @@ public class InGameGUI : MonoBehaviour {
         }
 
     }
-    #region Coin_factory
+    #region Loading
     public void start_loading(string scene_name)
     {
         StartCoroutine(AsynchronousLoad(scene_name));
