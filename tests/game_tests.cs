@@ -7,12 +7,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class jobs
+public class game_tests
 {
     StringWriter log = new StringWriter();
 
     // Each test starts from a new player's saved values and the game's first statics.
-    public jobs()
+    public game_tests()
     {
         System.Console.SetOut(log);
         PlayerPrefs.DeleteAll();
